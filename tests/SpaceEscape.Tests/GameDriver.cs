@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
-using Project1;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true, MaxParallelThreads = 1)]
@@ -14,8 +13,9 @@ namespace SpaceEscape.Tests
     public class GameCollection : ICollectionFixture<GameDriver> { }
 
     // One game for the whole run (MonoGame's sound system starts once a process), on xunit's one thread.
-    // It runs frame by frame as Game.Run does (pump the window's events, then one tick), on the Xvfb
-    // display of the test command; the mouse and keys are pressed there with xdotool.
+    // It runs frame by frame as Game.Run does (show the window after Initialize, then pump the window's
+    // events and tick), on the Xvfb display of the test command; the mouse and keys are pressed there
+    // with xdotool. An exit is recorded and cancelled, so that the one game goes on.
     public sealed class GameDriver : IDisposable
     {
         public readonly Project1.SpaceEscape Game = new Project1.SpaceEscape();
