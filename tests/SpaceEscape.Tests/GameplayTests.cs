@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Project1;
 using Xunit;
 using static Project1.SpaceEscape;
@@ -83,6 +87,45 @@ namespace SpaceEscape.Tests
             Assert.Equal(3, Step());
             gameplay.timer = 901;
             Assert.Equal(5, Step());
+        }
+
+        [Fact]
+        public void PlatformsAndTargetAreDrawnFromTheCornerOfTheirArt()
+        {
+            // The art is one colour, so the test marks a texture's top left texel and looks for it at
+            // the top left corner of a scrolled platform and of the target.
+            GraphicsDevice device = driver.Game.GraphicsDevice;
+            using var marked = new Texture2D(device, 64, 40);
+            var texels = new Color[64 * 40];
+            Array.Fill(texels, Color.White);
+            texels[0] = Color.Red;
+            marked.SetData(texels);
+            var platform = ((List<Sprites>)Field("platforms"))[1];
+            var target = (Sprites)Field("target");
+            currentGameState = GameState.Game;
+            driver.Frames(5);
+            platform.texture = marked;
+            target.texture = marked;
+            target.position = new Vector2(1000, 300);
+
+            using var frame = new RenderTarget2D(device, 1920, 1080);
+            device.SetRenderTarget(frame);
+            typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(driver.Game, new object[] { new GameTime() });
+            device.SetRenderTarget(null);
+            Assert.Equal(Color.Red, Pixel(frame, platform.position));
+            Assert.Equal(Color.Red, Pixel(frame, target.position));
+        }
+
+        static object Field(string name)
+        {
+            return typeof(Gameplay).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gameplay);
+        }
+
+        static Color Pixel(RenderTarget2D frame, Vector2 position)
+        {
+            var pixel = new Color[1];
+            frame.GetData(0, new Rectangle((int)position.X, (int)position.Y, 1, 1), pixel, 0, 1);
+            return pixel[0];
         }
 
         static float Step()
