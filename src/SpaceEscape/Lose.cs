@@ -73,8 +73,8 @@ namespace Project1
         {
             _spriteBatch.Draw(background, new Vector2(0, 0), new Rectangle(0, 0, background.Width * 2, background.Height * 2), Color.White);
             int middle = SpaceEscape.screenWidth / 2 - button.Width / 2;
-            _spriteBatch.Draw(button, new Vector2(middle, 500), Color.White);
-            _spriteBatch.Draw(button, new Vector2(middle, 700), Color.White);
+            _spriteBatch.Draw(button, new Vector2(middle, buttonOneY), Color.White);
+            _spriteBatch.Draw(button, new Vector2(middle, buttonTwoY), Color.White);
 
             var loseMeasure = title.MeasureString("You died. :(");
             var loseMeasureVector = new Vector2(loseMeasure.X / 2, loseMeasure.Y / 2);
