@@ -67,7 +67,7 @@ namespace Project1
             }
             else if (isJumping && !isOnGround)
             {
-                velocity. Y += gravity;
+                velocity.Y += gravity;
             }
 
             if (isOnGround)
