@@ -74,9 +74,9 @@ namespace Project1
             _spriteBatch.Draw(background, new Vector2(0, 0), new Rectangle(0, 0, background.Width * 2, background.Height * 2), Color.White);
             foreach (Sprites platform in platforms)
             {
-                _spriteBatch.Draw(platform.texture, platform.position, new Rectangle(0, 0, platform.rectangle.Width, platform.rectangle.Height), Color.White);
+                platform.Draw(_spriteBatch);
             }
-            _spriteBatch.Draw(target.texture, target.position, Color.White);
+            target.Draw(_spriteBatch);
             player.Draw(_spriteBatch);
             _spriteBatch.DrawString(text, "Time left: " + timer / 60, new Vector2(50, 50), Color.White);
         }

@@ -34,7 +34,7 @@ namespace Project1
         }
         public virtual void Draw(SpriteBatch _spriteBatch)
         {
-            _spriteBatch.Draw(texture, position, rectangle, Color.White);
+            _spriteBatch.Draw(texture, position, new Rectangle(0, 0, rectangle.Width, rectangle.Height), Color.White);
         }
     }
 }
